@@ -43,7 +43,7 @@ public class WaypointEditor : BaseComponent
     public void Start()
     {
         MoveSpeed targetSpeed = Waypoint.MoveSpeed;
-        if ((int)targetSpeed - 2 > 1)
+        if ((uint)(targetSpeed - 2) > 1)
         {
             speedMenu.SelectItem(0);
         }
@@ -189,6 +189,7 @@ public class WaypointEditor : BaseComponent
         InvalidOverlay.enabled = false;
         Mode = WaypointEditMode.Default;
         PatrolEditor.MoveWaypoint(Waypoint, position);
+        Open(false);
     }
 
     public void DeleteWaypoint()

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CameraManager : ComponentSingleton<CameraManager>
+{
+    public Camera UiCamera;
+}

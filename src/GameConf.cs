@@ -1,0 +1,4 @@
+public static class GameConf
+{
+    public static bool GuiEnabled = true;
+}

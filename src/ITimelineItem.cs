@@ -1,0 +1,18 @@
+using System;
+
+public interface ITimelineItem
+{
+    string Name { get; }
+
+    float Duration { get; set; }
+
+    bool Resizable { get; }
+
+    Action OnChange { get; set; }
+
+    void OnCreate();
+
+    void Initiliaze(ITimelineContainer container);
+
+    void OpenEditor();
+}

@@ -1,0 +1,6 @@
+public enum MouseButton
+{
+    Left,
+    Right,
+    Middle
+}

@@ -1,0 +1,5 @@
+public enum MoveSpeed
+{
+    Walk = 1,
+    Sprint = 2
+}

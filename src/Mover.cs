@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Mover : BaseComponent
+{
+    public Vector3 Position => transform.position;
+}

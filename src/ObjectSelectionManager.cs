@@ -1,0 +1,7 @@
+namespace ZNT.LevelEditor
+{
+    public static class ObjectSelectionManager
+    {
+        public static bool PreventSelection;
+    }
+}

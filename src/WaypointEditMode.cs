@@ -1,0 +1,7 @@
+public enum WaypointEditMode
+{
+    Default,
+    Placing,
+    Inserting,
+    Moving
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's IEventSystemHandler.
+namespace UnityEngine.EventSystems;
+
+public interface IEventSystemHandler
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's IPointerEnterHandler.
+namespace UnityEngine.EventSystems;
+
+public interface IPointerEnterHandler : IEventSystemHandler
+{
+    void OnPointerEnter(PointerEventData eventData);
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's LayerMask.
+namespace UnityEngine;
+
+public struct LayerMask
+{
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's UI Button.
+namespace UnityEngine.UI;
+
+public class Button : Selectable
+{
+}

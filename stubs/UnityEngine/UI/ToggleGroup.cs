@@ -1,0 +1,6 @@
+// Stand-in for Unity's UI ToggleGroup.
+namespace UnityEngine.UI;
+
+public class ToggleGroup : MonoBehaviour
+{
+}
