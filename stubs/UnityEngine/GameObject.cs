@@ -75,7 +75,6 @@ public sealed class GameObject : Object
         {
             component.Destroy();
         }
-        destroyed = true;
     }
 
     internal GameObject Clone(Dictionary<Object, Object> clones)
