@@ -95,7 +95,7 @@ public class TimelineUi : BaseComponent
 
     public void SetItems(ITimelineContainer newItems)
     {
-        foreach(RectTransform child in container) { DestroyImmediate(child.gameObject); }
+        foreach(RectTransform child in container.Cast<RectTransform>().ToList()) { DestroyImmediate(child.gameObject); }
 
         this.itemsContainer = newItems;
         foreach(ITimelineItem item in itemsContainer.TimelineItems)

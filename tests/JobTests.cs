@@ -67,6 +67,8 @@ public class JobTests
         Assert.False(GameConf.GuiEnabled);
         Assert.EndsWith(": Wait 3.5s, Wait 9.5s\n", Play("TimelineContextItem 0 CreateItem|TimelineUi 0 OpenItemMenu"
             + "|TimelineContextItem 0 CreateItem|drag 0 100 0 200 0|drag 1 100 0 900 0"));
+        Object.FindObjectsOfType<TimelineUi>()[0].SetItems(host.Scene.Patroller.Waypoints[0]);
+        Assert.Equal(2, Object.FindObjectsOfType<TimelineItemUi>().Length);
         Assert.EndsWith(": Wait 9.5s, Wait 2.5s\nediting Wait 2.5s\n", Play("TimelineItemUi 0 OnDragStart 0|TimelineItemUi 0 OnDragEnd 1"
             + "|TimelineItemUi 0 Edit|TimelineItemEditor 0 SetDuration 2.5|TimelineItemEditor 0 SetDuration x"));
         Assert.EndsWith(": Wait 9.5s\n", Play("TimelineItemEditor 0 Close|TimelineItemUi 0 Remove|TimelineUi 0 OpenSettings"));

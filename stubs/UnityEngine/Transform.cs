@@ -1,7 +1,6 @@
 // Stand-in for Unity's Transform: a place relative to its parent, and the children under it.
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine;
 
@@ -52,6 +51,9 @@ public class Transform : Component, IEnumerable
 
     public IEnumerator GetEnumerator()
     {
-        return children.ToList().GetEnumerator();
+        for (int index = 0; index < children.Count; index++)
+        {
+            yield return children[index];
+        }
     }
 }
