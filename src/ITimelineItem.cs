@@ -12,7 +12,7 @@ public interface ITimelineItem
 
     void OnCreate();
 
-    void Initiliaze(ITimelineContainer container);
+    void Initialize(ITimelineContainer container);
 
     void OpenEditor();
 }

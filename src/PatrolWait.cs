@@ -27,7 +27,7 @@ public class PatrolWait : ITimelineItem
         Duration = 1;
     }
 
-    public void Initiliaze(ITimelineContainer container)
+    public void Initialize(ITimelineContainer container)
     {
         Container = container;
     }

@@ -26,7 +26,7 @@ public class TimelineItemUi : BaseComponent
     public void Initialize(ITimelineContainer itemsContainer)
     {
         itemsContainer.AddToTimeline(Item);
-        Item.Initiliaze(itemsContainer);
+        Item.Initialize(itemsContainer);
 
         Setup();
     }
