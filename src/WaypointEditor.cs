@@ -42,8 +42,7 @@ public class WaypointEditor : BaseComponent
 
     public void Start()
     {
-        MoveSpeed targetSpeed = Waypoint.MoveSpeed;
-        if ((uint)(targetSpeed - 2) > 1)
+        if (Waypoint.MoveSpeed != MoveSpeed.Sprint)
         {
             speedMenu.SelectItem(0);
         }
@@ -94,8 +93,7 @@ public class WaypointEditor : BaseComponent
 
     public void UpdateButtonsState()
     {
-        WaypointEditMode mode = Mode;
-        switch (mode)
+        switch (Mode)
         {
             case WaypointEditMode.Default:
                 {
